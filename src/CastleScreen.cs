@@ -8,7 +8,6 @@ namespace Garveto
     using Microsoft.Xna.Framework.Input;
 
     using System;
-    using System.Media;
 
     /// <summary>
     /// The castle screen.

@@ -168,11 +168,12 @@ namespace Garveto
         }
 
         /// <summary>
-        /// The current hero is drawn last so it sits on top of the others, then its planned path is
-        /// drawn over it.
+        /// The fog is drawn first, under the heroes. The current hero is drawn last so it sits on top
+        /// of the others, then its planned path is drawn over it.
         /// </summary>
         public void draw(SpriteBatch springBatch)
         {
+            drawMap(springBatch);
             foreach (Hero temp in heroes)
             {
                 if (temp != currentHero)

@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -344,9 +343,9 @@ namespace Garveto
         /// inherited from Screen changes only the base field, which this getter does not read.
         /// </summary>
         public override Background BGROUND { get { return Bground; } }
-        public GameScreen(Game1 game, string background, string csv) : base(game)
+        public GameScreen(Game1 game, string mapPicture, string csv) : base(game)
         {
-            Bground = new Map(game.Content.Load<Texture2D>(background),
+            Bground = new Map(game.Content.Load<Texture2D>(mapPicture),
                                new Rectangle(0, 0, (int)(640), (int)(480)),
                                csv, this);
             // Drawables are drawn in list order, so the map is added first and sits under the

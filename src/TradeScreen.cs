@@ -28,7 +28,25 @@ namespace Garveto
         private List<IDrawable> hero2Draw;
         private List<IClickable> hero1Click;
         public List<IClickable> hero2Click;
-        public TradeScreen(Game1 game) : base(game){}
+        public TradeScreen(Game1 game, Hero hero1, Hero hero2) : base(game)
+        {
+            this.hero1 = hero1;
+            this.hero2 = hero2;
+            commingFrom = game.GameScreen;
+            singleRight = game.Content.Load<Texture2D>("singleRight");
+            singleLeft = game.Content.Load<Texture2D>("singleLeft");
+            doubleRight = game.Content.Load<Texture2D>("doubleRight");
+            doubleLeft = game.Content.Load<Texture2D>("doubleLeft");
+            allRight = game.Content.Load<Texture2D>("allRight");
+            allLeft = game.Content.Load<Texture2D>("allLeft");
+            drawables.Add(new Background(game.Content.Load<Texture2D>("TradeBackground"), new Rectangle(0, 0, 640, 480)));
+            Texture2D backTexture = game.Content.Load<Texture2D>("Back_button");
+            addToLists(new ClickableObject(backTexture,
+                new Rectangle(640 - ((int)(backTexture.Width / 1.2) + 10), 420, (int)(backTexture.Width / 1.2), (int)(backTexture.Height / 1.2)),
+                delegate (MouseState state, ClickableObject o) { parent.removeMessageScreen(this); }));
+            DrawHeros();
+            game.setMessageScreen(this);
+        }
 
         public override void draw(Game1 game, SpriteBatch spriteBatch)
         {

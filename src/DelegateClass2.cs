@@ -1,0 +1,4 @@
+namespace Garveto
+{
+    public delegate void DelegateClass2(GameScreen mapParent, SpecialObjectsMap o);
+}

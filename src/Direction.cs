@@ -1,0 +1,4 @@
+namespace Garveto
+{
+    public enum Direction { Null, Up, Left, Down, Right }
+}
