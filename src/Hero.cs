@@ -47,7 +47,8 @@ namespace Garveto
 
         /// <summary>
         /// Takes the next step of WalkingPath when the day's moves cover its cost of cellValue + 1;
-        /// else the hero stops. A step onto another hero is not taken: the two trade instead.
+        /// else the hero stops. A step onto another hero is not taken; when that hero is the path's
+        /// goal, the two trade.
         /// </summary>
         public void AbleToMove(int cellValue)
         {

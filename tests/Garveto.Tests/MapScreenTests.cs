@@ -27,6 +27,22 @@ namespace Garveto.Tests
                 Assert.Same(CurrentHero, TheGame.GameScreen.Bground.getHeroAt(new[] { 0, 0 }));
                 Assert.False(CurrentHero.owner.checkIfUncovered(3, 6));
                 Assert.True(CurrentHero.owner.checkIfUncovered(4, 0));
+
+                var target = new RenderTarget2D(TheGame.GraphicsDevice, 640, 640);
+                var batch = new SpriteBatch(TheGame.GraphicsDevice);
+                TheGame.GraphicsDevice.SetRenderTarget(target);
+                batch.Begin();
+                TheGame.TopScreen.draw(TheGame, batch);
+                batch.End();
+                TheGame.GraphicsDevice.SetRenderTarget(null);
+                var pixels = new Color[640 * 640];
+                target.GetData(pixels);
+                foreach (var (x, y, picture) in new[] { (20, 20, "arab"), (60, 20, "castle"), (140, 20, "warrior"), (260, 140, "map"), (300, 140, "covered"), (300, 300, "covered"), (210, 600, "TabClear") })
+                {
+                    var color = new Color[1];
+                    TheGame.Content.Load<Texture2D>(picture).GetData(0, new Rectangle(0, 0, 1, 1), color, 0, 1);
+                    Assert.Equal(color[0], pixels[y * 640 + x]);
+                }
             });
         }
 
