@@ -208,9 +208,9 @@ namespace Garveto
                 this.heroDraw.Add(currMon);
 
                 // The quantity label is placed inside the icon, one character width plus 5 pixels
-                // above the bottom; this uses r.Width, so it assumes square textures.
+                // above the bottom.
                 var textlabel = new MonsterLabel(this.hero.units[i], font, "" + this.hero.units[i].Quantity,
-                    new Vector2(r.X, r.Y + (r.Width - (font.MeasureString("1").X + 5))));
+                    new Vector2(r.X, r.Y + (r.Height - (font.MeasureString("1").X + 5))));
                 this.labels.Add(textlabel);
 
                 this.heroDraw.Add(textlabel);

@@ -225,8 +225,8 @@ namespace Garveto
         }
 
         /// <summary>
-        /// After removing a hero, ChangeHero moves to the next one. The index is not moved back
-        /// first, so the hero that slid into the removed hero's place can be skipped.
+        /// After removing a hero, ChangeHero moves to the next one, if one is left. The index is not
+        /// moved back first, so the hero that slid into the removed hero's place can be skipped.
         /// </summary>
         public void RemoveHero(Hero h)
         {
@@ -234,7 +234,7 @@ namespace Garveto
             {
                 heroes.Remove(h);
                 parent.GameScreen.RemoveHeroFromMap(h);
-                ChangeHero();
+                if (heroes.Count > 0) ChangeHero();
             }
         }
 

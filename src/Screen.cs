@@ -277,17 +277,20 @@ namespace Garveto
                     // When no space is found, the line is hard-broken before the current
                     // character. Otherwise the break goes just after the space, and the space
                     // stays at the end of the line.
+                    // j then counts the characters already moved to the new line, less the
+                    // current one, which the next pass counts again.
                     if (index < 0 || label[index] != ' ')
                     {
                         label = label.Insert(i, "\n");
+                        j = 0;
                     }
                     else
                     {
                         label = label.Insert(index + 1, "\n");
+                        j = i - index - 1;
                     }
                     // The inserted newline lengthens label, so the loop goes on over the moved
                     // text.
-                    j = 0;
                 }
                 i++;
             }

@@ -108,7 +108,7 @@ namespace Garveto
                 // Units are stacked down the column, with unit i placed at Y = 43 + 77*i.
                 Rectangle monsterRectangle = new Rectangle(FirstHeroBlockX + offsetX, FirstHeroBlockY + offsetY * i, heroMonsterTexture.Width, heroMonsterTexture.Height);
                 Background monstPictureBg = new Background(heroMonsterTexture, monsterRectangle);
-                MonsterLabel monsterQuantityLabel = new MonsterLabel(monster, font, "" + monster.Quantity, new Vector2(monsterRectangle.X, monsterRectangle.Y + (monsterRectangle.Width - (font.MeasureString("1").X + 5))));
+                MonsterLabel monsterQuantityLabel = new MonsterLabel(monster, font, "" + monster.Quantity, new Vector2(monsterRectangle.X, monsterRectangle.Y + (monsterRectangle.Height - (font.MeasureString("1").X + 5))));
                 labels.Add(monsterQuantityLabel);
                 list.Add(monstPictureBg);
                 list.Add(monsterQuantityLabel);
@@ -166,9 +166,9 @@ namespace Garveto
             // The other hero's unit count is read before the transfer so a newly created stack can
             // be detected.
             int heroOneCount = otherHero(hero).units.Count;
-            // If removeCount succeeds but addMonster fails, the units already removed are not put
-            // back.
-            if (monster.removeCount(count) && otherHero(hero).addMonster(monster, count))
+            // If removeCount succeeds but addMonster fails, the removed units are put back below.
+            bool removed = monster.removeCount(count);
+            if (removed && otherHero(hero).addMonster(monster, count))
             {
                 if (hero.CheckMonsters() || heroOneCount != otherHero(hero).units.Count)
                 {
@@ -181,7 +181,7 @@ namespace Garveto
                     return;
                 }                
             }
-            
+            if (removed) monster.Quantity += count;
         }
         /// <summary>
         /// Any hero that is not hero1 is treated as hero2.

@@ -104,6 +104,11 @@ namespace Garveto.Tests
                 Assert.IsType<MessageScreen>(TheGame.TopScreen);
                 Click(10, 10);
                 Assert.Same(TheGame.GameScreen, TheGame.TopScreen);
+
+                new MessageScreen(TheGame.GameScreen, "Wrap", string.Concat(Enumerable.Repeat("abcdefghi ", 40)));
+                string[] lines = TheGame.TopScreen.Drawables.OfType<TextArea>().Single().label.Split('\n');
+                Assert.True(lines.Length > 2);
+                Assert.All(lines, line => Assert.True(line.Length <= lines[0].Length));
             });
         }
 
@@ -124,6 +129,10 @@ namespace Garveto.Tests
                 Assert.Equal(20, first.leftForTheDay);
                 for (int i = 0; i < 6; i++) Click(500, 590);
                 Assert.Contains("D: 1 W: 2", Labels(TheGame.GameScreen));
+
+                first.owner.RemoveHero(CurrentHero);
+                Assert.Same(first, CurrentHero);
+                first.owner.RemoveHero(first);
             });
         }
 
