@@ -20,7 +20,7 @@ namespace Garveto
         /// <summary>
         /// The do nothing.
         /// </summary>
-        private static DelegateClass doNothing = (state, o) =>
+        private static ClickAction doNothing = (state, o) =>
         {
         };
 

@@ -7,8 +7,8 @@ namespace Garveto
 {
     public class ClickableObject : Background,IDrawable,IClickable
     {
-        private DelegateClass func;
-        public ClickableObject(Texture2D t, Rectangle r,DelegateClass f) : base(t, r) {
+        private ClickAction func;
+        public ClickableObject(Texture2D t, Rectangle r,ClickAction f) : base(t, r) {
             this.func = f;
         }
 

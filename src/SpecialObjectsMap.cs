@@ -16,7 +16,7 @@ namespace Garveto
         /// <summary>
         /// The function.
         /// </summary>
-        private DelegateClass2 func;
+        private MoveOnAction func;
 
         /// <summary>
         /// Gets Coordinates.
@@ -44,7 +44,7 @@ namespace Garveto
         /// <param name="func">
         /// The func.
         /// </param>
-        public SpecialObjectsMap(Texture2D t, Map map, int[] coordinates, DelegateClass2 func)
+        public SpecialObjectsMap(Texture2D t, Map map, int[] coordinates, MoveOnAction func)
             : base(t, new Rectangle(coordinates[1] * 40, coordinates[0] * 40, 40, 40), map)
         {
             this.func = func;

@@ -1,0 +1,6 @@
+using Microsoft.Xna.Framework.Input;
+
+namespace Garveto
+{
+    public delegate void ClickAction(MouseState state, ClickableObject o);
+}

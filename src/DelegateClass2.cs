@@ -1,4 +1,0 @@
-namespace Garveto
-{
-    public delegate void DelegateClass2(GameScreen mapParent, SpecialObjectsMap o);
-}

@@ -1,0 +1,4 @@
+namespace Garveto
+{
+    public delegate void MoveOnAction(GameScreen mapParent, SpecialObjectsMap o);
+}
