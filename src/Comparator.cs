@@ -15,7 +15,7 @@ namespace Garveto
                 return true;
             }
             // If one is null, but not both, return false.
-            if (((object)x == null) || ((object)y == null))
+            if ((x == null) || (y == null))
             {
                 return false;
             }
@@ -36,16 +36,16 @@ namespace Garveto
             return flag;
         }        
 
-        public int GetHashCode(int[] product)
+        public int GetHashCode(int[] coordinates)
         {
             //Check whether the object is null
-            if (((object)product) == null) 
+            if (coordinates == null) 
             {
                 return 0;
             }
             // Only the first two elements are hashed, so arrays must have at least two elements;
             // hashes still agree whenever Equals returns true.
-            return product[0].GetHashCode() ^ product[1].GetHashCode();
+            return coordinates[0].GetHashCode() ^ coordinates[1].GetHashCode();
         }
     }
 }

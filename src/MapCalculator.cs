@@ -161,7 +161,7 @@ namespace Garveto
                             // Obstacles are matched by value through the Comparator, since int
                             // arrays would otherwise be compared by reference.
                             if (!(obstacles.Contains(new[] { curr.x - 1, curr.y }, stepOne)
-                                  || player.checkIfUncovered(curr.x - 1, curr.y)))
+                                  || player.checkIfCovered(curr.x - 1, curr.y)))
                             {
                                 currList.Add(new[] { curr.x - 1, curr.y });
 
@@ -178,7 +178,7 @@ namespace Garveto
                              && !this.forbidden.Contains(this.map[curr.x, curr.y - 1]))
                         {
                             if (!(obstacles.Contains(new[] { curr.x, curr.y - 1 }, stepOne)
-                                  || player.checkIfUncovered(curr.x, curr.y - 1)))
+                                  || player.checkIfCovered(curr.x, curr.y - 1)))
                             {
                                 temp = new Cell(curr.x, curr.y - 1, curr.path + this.map[curr.x, curr.y - 1] + 1, this.map[curr.x, curr.y - 1] + 1, curr, Direction.Left);
                                 currList.Add(new[] { curr.x, curr.y - 1 });
@@ -191,7 +191,7 @@ namespace Garveto
                             && !this.forbidden.Contains(this.map[curr.x + 1, curr.y]))
                         {
                             if (!(obstacles.Contains(new[] { curr.x + 1, curr.y }, stepOne)
-                                  || player.checkIfUncovered(curr.x + 1, curr.y)))
+                                  || player.checkIfCovered(curr.x + 1, curr.y)))
                             {
                                 temp = new Cell(curr.x + 1, curr.y, curr.path + this.map[curr.x + 1, curr.y] + 1, this.map[curr.x + 1, curr.y] + 1, curr, Direction.Down);
                                 currList.Add(new[] { curr.x + 1, curr.y });
@@ -204,7 +204,7 @@ namespace Garveto
                            && !this.forbidden.Contains(this.map[curr.x, curr.y + 1]))
                         {
                             if (!(obstacles.Contains(new[] { curr.x, curr.y + 1 }, stepOne)
-                                  || player.checkIfUncovered(curr.x, curr.y + 1)))
+                                  || player.checkIfCovered(curr.x, curr.y + 1)))
                             {
                                 temp = new Cell(curr.x, curr.y + 1, curr.path + this.map[curr.x, curr.y + 1] + 1, this.map[curr.x, curr.y + 1] + 1, curr, Direction.Right);
                                 currList.Add(new[] { curr.x, curr.y + 1 });

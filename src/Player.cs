@@ -63,10 +63,9 @@ namespace Garveto
         }
 
         /// <summary>
-        /// Returns true while the cell is still covered, whatever the name says, and indexes [x,y]
-        /// without a bounds check.
+        /// Returns true while the cell is still covered, and indexes [x,y] without a bounds check.
         /// </summary>
-        public bool checkIfUncovered(int x, int y)
+        public bool checkIfCovered(int x, int y)
         {
             return covered[x,y];
         }
@@ -141,9 +140,9 @@ namespace Garveto
         public void NewDay()
         {
             time.NewDay(this);
-            foreach (Hero temp in heroes)
+            foreach (Hero hero in heroes)
             {
-                temp.refreshMoves();
+                hero.refreshMoves();
             }
         }
 
@@ -171,23 +170,23 @@ namespace Garveto
         /// The fog is drawn first, under the heroes. The current hero is drawn last so it sits on top
         /// of the others, then its planned path is drawn over it.
         /// </summary>
-        public void draw(SpriteBatch springBatch)
+        public void draw(SpriteBatch spriteBatch)
         {
-            drawMap(springBatch);
-            foreach (Hero temp in heroes)
+            drawMap(spriteBatch);
+            foreach (Hero hero in heroes)
             {
-                if (temp != currentHero)
-                    temp.draw(springBatch);
+                if (hero != currentHero)
+                    hero.draw(spriteBatch);
             }
-            currentHero.draw(springBatch);  
-            currentHero.path.draw(springBatch);
+            currentHero.draw(spriteBatch);  
+            currentHero.path.draw(spriteBatch);
         }
 
         /// <summary>
         /// Fog tiles are 40x40 and placed at (col*40, row*40); getPosition returns false for tiles
         /// outside the view, and those are skipped.
         /// </summary>
-        private void drawMap(SpriteBatch springBatch)
+        private void drawMap(SpriteBatch spriteBatch)
         {
             for (int i = 0; i < rows; i++)
             {
@@ -201,7 +200,7 @@ namespace Garveto
                         {
                             continue;
                         }
-                        springBatch.Draw(coveredTex, destinationRectangle, sourceRectangle, Color.White);
+                        spriteBatch.Draw(coveredTex, destinationRectangle, sourceRectangle, Color.White);
                     }
                 }
             }
@@ -261,15 +260,15 @@ namespace Garveto
             /// </summary>
             public override bool Equals(object obj)
             {
-                BlockElement product = (BlockElement)obj;
+                BlockElement other = (BlockElement)obj;
                 // If both are null, or both are same instance, return true.
-                if (ReferenceEquals(this, product))
+                if (ReferenceEquals(this, other))
                 {
                     return true;
                 }
 
                 // If one is null, but not both, return false.
-                if (((object)this == null) || ((object)product == null))
+                if ((this == null) || (other == null))
                 {
                     return false;
                 }
@@ -277,13 +276,13 @@ namespace Garveto
                 // Return true if the fields match:
                 bool flag = true;
 
-                if (Value.Length != product.Value.Length)
+                if (Value.Length != other.Value.Length)
                 {
                     return false;
                 }
                 for (int i = 0; i < Value.Length; i++)
                 {
-                    if (Value[i] != product.Value[i])
+                    if (Value[i] != other.Value[i])
                     {
                         flag = false;
                         break;
@@ -294,7 +293,7 @@ namespace Garveto
             }
             public override int GetHashCode()
             {
-                if (((object)this) == null)
+                if (this == null)
                 {
                     return 0;
                 }

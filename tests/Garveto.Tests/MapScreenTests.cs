@@ -25,8 +25,8 @@ namespace Garveto.Tests
                 Hero other = TheGame.GameScreen.Bground.getHeroAt(new[] { 3, 0 });
                 Assert.NotNull(other);
                 Assert.Same(CurrentHero, TheGame.GameScreen.Bground.getHeroAt(new[] { 0, 0 }));
-                Assert.False(CurrentHero.owner.checkIfUncovered(3, 6));
-                Assert.True(CurrentHero.owner.checkIfUncovered(4, 0));
+                Assert.False(CurrentHero.owner.checkIfCovered(3, 6));
+                Assert.True(CurrentHero.owner.checkIfCovered(4, 0));
 
                 var target = new RenderTarget2D(TheGame.GraphicsDevice, 640, 640);
                 var batch = new SpriteBatch(TheGame.GraphicsDevice);
@@ -87,7 +87,7 @@ namespace Garveto.Tests
                 Assert.Equal(2, CurrentHero.leftForTheDay);
                 Assert.Single(CurrentHero.path.WalkingPath);
                 Assert.Contains("M: 2", Labels(TheGame.GameScreen));
-                Assert.False(CurrentHero.owner.checkIfUncovered(6, 0));
+                Assert.False(CurrentHero.owner.checkIfCovered(6, 0));
             });
         }
 
