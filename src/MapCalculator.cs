@@ -106,7 +106,7 @@ namespace Garveto
         /// </returns>
         public List<int[]> DeterminePath(int startX, int startY, int endX, int endY, List<int[]> obstacles, Player player)
         {
-            var stepOne = new Comparator();
+            var comparator = new Comparator();
             List<int[]> path = new List<int[]>();
 
             // Board for visited cells.
@@ -121,11 +121,11 @@ namespace Garveto
 
             // we need Lists, as we have to modify it surely, we could of course do this with an array, but it will cost us: performance. So Lists are chosen
            
-            List<Cell> list = new List<Cell>();
-            List<Cell> list2 = new List<Cell>();
+            List<Cell> cells = new List<Cell>();
+            List<Cell> nextCells = new List<Cell>();
             
             // creation of the start cell - which path is zero, hence no tiles visited
-            list.Add(new Cell(startX, startY, 0, 1, null, Direction.Null));
+            cells.Add(new Cell(startX, startY, 0, 1, null, Direction.Null));
            
             Cell temp; //buffer cell, which we will create in reiterated calculations
             
@@ -133,14 +133,14 @@ namespace Garveto
             List<int[]> currList = new List<int[]>();
 
             //if we have some cells to check, but havent find off adding cells, we have just have to check the ones we have, if any activates, then it stops
-            while (list.Count != 0)
+            while (cells.Count != 0)
             {
                 currList.Clear(); // for activated cells
 
-                for (int i = 0; i < list.Count; i++)
+                for (int i = 0; i < cells.Count; i++)
                 {
                     
-                    Cell curr = list[i];
+                    Cell curr = cells[i];
 
                     /*
                      * For an activated cell each of the four neighbours is checked:
@@ -160,7 +160,7 @@ namespace Garveto
                         {
                             // Obstacles are matched by value through the Comparator, since int
                             // arrays would otherwise be compared by reference.
-                            if (!(obstacles.Contains(new[] { curr.x - 1, curr.y }, stepOne)
+                            if (!(obstacles.Contains(new[] { curr.x - 1, curr.y }, comparator)
                                   || player.checkIfCovered(curr.x - 1, curr.y)))
                             {
                                 currList.Add(new[] { curr.x - 1, curr.y });
@@ -169,7 +169,7 @@ namespace Garveto
                                 temp = new Cell(curr.x - 1, curr.y, curr.path + this.map[curr.x - 1, curr.y] + 1, this.map[curr.x - 1, curr.y] + 1, curr, Direction.Up);
 
                                 // adding cell or keeping the shorter path to it
-                                this.checkForMatchingCellsAndAdd(list2, temp);
+                                this.checkForMatchingCellsAndAdd(nextCells, temp);
                             }
                         }
 
@@ -177,12 +177,12 @@ namespace Garveto
                         if (curr.y > 0 && !visited[curr.x, curr.y - 1]
                              && !this.forbidden.Contains(this.map[curr.x, curr.y - 1]))
                         {
-                            if (!(obstacles.Contains(new[] { curr.x, curr.y - 1 }, stepOne)
+                            if (!(obstacles.Contains(new[] { curr.x, curr.y - 1 }, comparator)
                                   || player.checkIfCovered(curr.x, curr.y - 1)))
                             {
                                 temp = new Cell(curr.x, curr.y - 1, curr.path + this.map[curr.x, curr.y - 1] + 1, this.map[curr.x, curr.y - 1] + 1, curr, Direction.Left);
                                 currList.Add(new[] { curr.x, curr.y - 1 });
-                                this.checkForMatchingCellsAndAdd(list2, temp);
+                                this.checkForMatchingCellsAndAdd(nextCells, temp);
                             }
                         }
 
@@ -190,12 +190,12 @@ namespace Garveto
                         if (curr.x < this.rows - 1 && !visited[curr.x + 1, curr.y]
                             && !this.forbidden.Contains(this.map[curr.x + 1, curr.y]))
                         {
-                            if (!(obstacles.Contains(new[] { curr.x + 1, curr.y }, stepOne)
+                            if (!(obstacles.Contains(new[] { curr.x + 1, curr.y }, comparator)
                                   || player.checkIfCovered(curr.x + 1, curr.y)))
                             {
                                 temp = new Cell(curr.x + 1, curr.y, curr.path + this.map[curr.x + 1, curr.y] + 1, this.map[curr.x + 1, curr.y] + 1, curr, Direction.Down);
                                 currList.Add(new[] { curr.x + 1, curr.y });
-                                this.checkForMatchingCellsAndAdd(list2, temp);
+                                this.checkForMatchingCellsAndAdd(nextCells, temp);
                             }
                         }
 
@@ -203,29 +203,29 @@ namespace Garveto
                         if (curr.y < this.cols - 1 && !visited[curr.x, curr.y + 1]
                            && !this.forbidden.Contains(this.map[curr.x, curr.y + 1]))
                         {
-                            if (!(obstacles.Contains(new[] { curr.x, curr.y + 1 }, stepOne)
+                            if (!(obstacles.Contains(new[] { curr.x, curr.y + 1 }, comparator)
                                   || player.checkIfCovered(curr.x, curr.y + 1)))
                             {
                                 temp = new Cell(curr.x, curr.y + 1, curr.path + this.map[curr.x, curr.y + 1] + 1, this.map[curr.x, curr.y + 1] + 1, curr, Direction.Right);
                                 currList.Add(new[] { curr.x, curr.y + 1 });
 
-                                this.checkForMatchingCellsAndAdd(list2, temp);
+                                this.checkForMatchingCellsAndAdd(nextCells, temp);
                             }
                         }
                     }
                     else
                     {
-                        list2.Add(curr);
+                        nextCells.Add(curr);
                     }
                 }
 
                 // check if there is our final cell - which means that we have just found a path
-                for (int i = 0; i < list2.Count; i++)
+                for (int i = 0; i < nextCells.Count; i++)
                 {
-                    Cell curr = list2[i];
+                    Cell curr = nextCells[i];
                     
                     // The end is checked only after all neighbours have been generated, so of
-                    // several routes reaching it in the same round, the first one in list2 wins.
+                    // several routes reaching it in the same round, the first one in nextCells wins.
                     if (curr.x == endX && curr.y == endY)
                     {
                         path.Clear();
@@ -249,9 +249,9 @@ namespace Garveto
                     visited[currList[i][0], currList[i][1]] = true;
                 }
 
-                // Without the copy, clearing list2 would also empty list.
-                list = new List<Cell>(list2);
-                list2.Clear();
+                // Without the copy, clearing nextCells would also empty cells.
+                cells = new List<Cell>(nextCells);
+                nextCells.Clear();
             }
 
             return null; // if there is no awailable path then null, so that player will show, that there is no path
@@ -260,29 +260,29 @@ namespace Garveto
         /// <summary>
         /// Adds the cell to the list, or replaces the matching cell when the new path is shorter.
         /// </summary>
-        /// <param name="list2">
-        /// The list 2.
+        /// <param name="nextCells">
+        /// The cells for the next round.
         /// </param>
         /// <param name="temp">
         /// The temp.
         /// </param>
-        private void checkForMatchingCellsAndAdd(List<Cell> list2, Cell temp)
+        private void checkForMatchingCellsAndAdd(List<Cell> nextCells, Cell temp)
         {
             // Contains and Find depend on Cell.Equals, which the comment on this method takes to
             // match cells by position, keeping one entry per tile. When the totals are equal, the
             // earlier entry stays.
-            if (!list2.Contains(temp))
+            if (!nextCells.Contains(temp))
             {
-                list2.Add(temp);
+                nextCells.Add(temp);
             }
             else
             {
-                Cell c = list2.Find(cell => cell.Equals(temp));
+                Cell c = nextCells.Find(cell => cell.Equals(temp));
 
                 if (temp.path < c.path)
                 {
-                    list2.Remove(c);
-                    list2.Add(temp);
+                    nextCells.Remove(c);
+                    nextCells.Add(temp);
                 }
             }
         }

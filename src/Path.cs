@@ -42,7 +42,7 @@ namespace Garveto
             Color color = Color.White;
             // Budget left for the day. Each step costs the cell's value plus one, so a cell of
             // value 2 costs 3.
-            int disctTemp = hero.leftForTheDay;
+            int movesLeft = hero.leftForTheDay;
             Texture2D usedTexture = arrRight;
             SpriteEffects effect = SpriteEffects.None;
             if (DrawingPath.Count != 0)
@@ -52,8 +52,8 @@ namespace Garveto
 
                     Rectangle sourceRectangle = new Rectangle(0, 0, usedTexture.Width, usedTexture.Height);
 
-                    disctTemp -= map.map[DrawingPath[i][1], DrawingPath[i][0]] + 1;
-                    if (disctTemp < 0)
+                    movesLeft -= map.map[DrawingPath[i][1], DrawingPath[i][0]] + 1;
+                    if (movesLeft < 0)
                     {
                         // The colour is never set back, so once the budget runs out every later
                         // arrow is also red.
@@ -75,7 +75,7 @@ namespace Garveto
                     {
                         usedTexture = arrUp;
                     }
-                    float rotation = 0f; ;
+                    float rotation = 0f;
                     if (i == DrawingPath.Count - 1)
                     {
                         usedTexture = Ex;
@@ -89,7 +89,7 @@ namespace Garveto
                         usedTexture = arrRight;
                         continue;
                     }
-                    spriteBatch.Draw(usedTexture, destinationRectangle, sourceRectangle, color, rotation, new Vector2(0f, 0f), effect, 0f);
+                    spriteBatch.Draw(usedTexture, destinationRectangle, sourceRectangle, color, rotation, Vector2.Zero, effect, 0f);
                     effect = SpriteEffects.None;
                     usedTexture = arrRight;
                 }
