@@ -69,7 +69,7 @@ namespace Garveto
         /// <summary>
         /// Gets background picture.
         /// </summary>
-        public override Background BGROUND
+        public override Background Background
         {
             get
             {

@@ -32,7 +32,7 @@ namespace Garveto
             SpriteFont descFont = parent.Content.Load<SpriteFont>("font3");
             TextArea textArea = new TextArea(descFont, text, new Rectangle(position.X+10,position.Y+45,300,90),parent);
             drawables.Add(textArea);
-            Texture2D exitTex = screen.BGROUND.Picture;
+            Texture2D exitTex = screen.Background.Picture;
             Rectangle exitRec = new Rectangle(0,0,640,480);
             // Full-screen area that closes the message when clicked.
             ClickableObject exit = new ClickableObject(exitTex, exitRec, delegate (MouseState state, ClickableObject o) { parent.removeMessageScreen(this); });

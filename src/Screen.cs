@@ -97,8 +97,8 @@ namespace Garveto
         protected Text time;
         public Hero hero;
         protected Player player;
-        private Background z;
-        public virtual Background BGROUND { get { return z; } set { z = value; } }
+        private Background background;
+        public virtual Background Background { get { return background; } set { background = value; } }
         public Screen(Game1 game) : base(game) { LoadConstantElements(game); }
         private void LoadConstantElements(Game1 game)
         {
@@ -345,11 +345,11 @@ namespace Garveto
         /// Returns the map, so the map is what callers see as this screen's background. The setter
         /// inherited from Screen changes only the base field, which this getter does not read.
         /// </summary>
-        public override Background BGROUND { get { return Bground; } }
+        public override Background Background { get { return Bground; } }
         public GameScreen(Game1 game, string mapPicture, string csv) : base(game)
         {
             Bground = new Map(game.Content.Load<Texture2D>(mapPicture),
-                               new Rectangle(0, 0, (int)(640), (int)(480)),
+                               new Rectangle(0, 0, 640, 480),
                                csv, this);
             // Drawables are drawn in list order, so the map is added first and sits under the
             // panel below it.
@@ -380,10 +380,10 @@ namespace Garveto
             clickables.Add(nextHero);
 
             // Finish Move Button
-            Texture2D next1 = game.Content.Load<Texture2D>("FinishMove_button");
-            Rectangle rectnext1 = new Rectangle(rectnext.X, rectnext.Y + 60, next1.Width, next1.Height);
-            ClickableObject move = new ClickableObject(next1,
-                            rectnext1, delegate(MouseState state, ClickableObject o)
+            Texture2D finish = game.Content.Load<Texture2D>("FinishMove_button");
+            Rectangle rectfinish = new Rectangle(rectnext.X, rectnext.Y + 60, finish.Width, finish.Height);
+            ClickableObject move = new ClickableObject(finish,
+                            rectfinish, delegate(MouseState state, ClickableObject o)
                             {
                                 if (!hero.heroIsMoving)                                {
                                     hero.NewDay();
