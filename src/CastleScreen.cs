@@ -240,9 +240,9 @@ namespace Garveto
             var lab = new ClickableObject(
                 dragon, destRecDrag,  delegate // define function, which will be invoked when clicked
                                                   {
-                                                      // The BuyScreen is given this screen and the player;
-                                                      // the local bs is never read after construction.
-                                                      var bs = new BuyScreen(this, "Dragons", this.player, new Dragon(dragon), "dragon");
+                                                      // The BuyScreen is given this screen and the player, and
+                                                      // puts itself on the game's screen stack.
+                                                      new BuyScreen(this, "Dragons", this.player, new Dragon(dragon), "dragon");
                                                           });
 
             this.clickables.Add(lab);
@@ -260,7 +260,7 @@ namespace Garveto
             var lab = new ClickableObject(
                 warrior, destRecWar, delegate // define function, which will be invoked when clicked
                 {
-                    var bs = new BuyScreen(this, "Warriors", this.player, new Warrior(warrior), "warrior");
+                    new BuyScreen(this, "Warriors", this.player, new Warrior(warrior), "warrior");
                 });
 
             this.clickables.Add(lab);
@@ -276,7 +276,7 @@ namespace Garveto
             var destRecLio = new Rectangle(CornerTopRightX, CornerTopRightY, lion.Width, lion.Height);
             var lab = new ClickableObject(lion, destRecLio, delegate // define function, which will be invoked when clicked
                                                                  {
-                                                                     var bs = new BuyScreen(this, "Lion", this.player, new Lion(lion), "lion");
+                                                                     new BuyScreen(this, "Lion", this.player, new Lion(lion), "lion");
                                                                          });
                 
             this.clickables.Add(lab);
@@ -294,7 +294,7 @@ namespace Garveto
             var lab = new ClickableObject(
                 wolf, destRecWol, delegate // define function, which will be invoked when clicked
                 {
-                    var bs = new BuyScreen(this, "Wolf", this.player, new Wolf(wolf), "wolf");
+                    new BuyScreen(this, "Wolf", this.player, new Wolf(wolf), "wolf");
                 });
                 
             this.clickables.Add(lab);
@@ -310,7 +310,7 @@ namespace Garveto
             var destRecEag = new Rectangle(MiddleTopRightX, MiddleTopRightY, eagle.Width, eagle.Height);
             var lab = new ClickableObject(eagle, destRecEag, delegate // define function, which will be invoked when clicked
                                                                  {
-                                                                     var bs = new BuyScreen(this, "Eagle", this.player, new Eagle(eagle), "eagle");
+                                                                     new BuyScreen(this, "Eagle", this.player, new Eagle(eagle), "eagle");
                                                                          });
 
             this.clickables.Add(lab);

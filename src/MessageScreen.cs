@@ -20,7 +20,7 @@ namespace Garveto
             Texture2D backgroundTexture = parent.Content.Load<Texture2D>("message");
             // Centres a panel 100 px wider and 75 px taller than the texture on a 640x480 screen.
             // For example, a 200x100 texture gives a 300x175 panel at (170,152).
-            Rectangle position = new Rectangle((int) (640 - (backgroundTexture.Width + 100)) / 2,(480 - (backgroundTexture.Height+75))/2,backgroundTexture.Width+100,backgroundTexture.Height+75);
+            Rectangle position = new Rectangle((640 - (backgroundTexture.Width + 100)) / 2,(480 - (backgroundTexture.Height+75))/2,backgroundTexture.Width+100,backgroundTexture.Height+75);
             ClickableObject background = new ClickableObject(backgroundTexture, position, delegate (MouseState state,ClickableObject o) { });
             drawables.Add(background);
 

@@ -21,7 +21,7 @@ namespace Garveto
         {
             map = m;
             position = r;
-            miniMapRatio = (double)m.Picture.Width / (double)r.Width;
+            miniMapRatio = (double)m.Picture.Width / r.Width;
             // The marker stands for the 640-px-wide view, so it is shrunk by the map-to-view
             // ratio.
             markerRatio = m.Picture.Width / 640.0;
