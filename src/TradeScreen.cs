@@ -54,13 +54,13 @@ namespace Garveto
             {
                 drawable.draw(spriteBatch);
             }
-            foreach (IDrawable drawables in hero1Draw)
+            foreach (IDrawable drawable in hero1Draw)
             {
-                drawables.draw(spriteBatch);
+                drawable.draw(spriteBatch);
             }
-            foreach (IDrawable drawables in hero2Draw)
+            foreach (IDrawable drawable in hero2Draw)
             {
-                drawables.draw(spriteBatch);
+                drawable.draw(spriteBatch);
             }
         }
 
@@ -165,12 +165,12 @@ namespace Garveto
         {
             // The other hero's unit count is read before the transfer so a newly created stack can
             // be detected.
-            int heroOneCount = otherHero(hero).units.Count;
+            int otherHeroCount = otherHero(hero).units.Count;
             // If removeCount succeeds but addMonster fails, the removed units are put back below.
             bool removed = monster.removeCount(count);
             if (removed && otherHero(hero).addMonster(monster, count))
             {
-                if (hero.CheckMonsters() || heroOneCount != otherHero(hero).units.Count)
+                if (hero.CheckMonsters() || otherHeroCount != otherHero(hero).units.Count)
                 {
                     DrawHeros();
                     return;
